@@ -1,0 +1,38 @@
+using System.Linq;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior (DisableTestParallelization = true)]
+
+// Each test starts from a cleared world with the example's levels registered.
+public abstract class GameTest
+{
+	protected GameTest ()
+	{
+		Host.Reset ();
+		Host.Output = line => { };
+		Player.playerName = "Player";
+		Player.playerColor = Color.white;
+		Levels.Register ();
+	}
+
+	// Puts the mouse over a world position.
+	protected static void Point (float x, float y)
+	{
+		Host.Mouse = Camera.main.WorldToScreenPoint (new Vector3 (x, y, 0));
+	}
+
+	protected static bool Logged (string text)
+	{
+		return Host.Log.Any (line => line.Contains (text));
+	}
+
+	protected static int Count (string text)
+	{
+		return Host.Log.Count (line => line.Contains (text));
+	}
+
+	protected static T Find<T> (string name) where T : Component
+	{
+		return GameObject.Find (name).GetComponent<T> ();
+	}
+}
