@@ -15,6 +15,27 @@ public abstract class GameTest
 		Levels.Register ();
 	}
 
+	// A level with the helpers and a player at the origin, plus what the test adds; one frame run.
+	protected static Player Arena (System.Action extra = null)
+	{
+		Host.Level ("Arena", () => {
+			Levels.Helpers ();
+			Levels.Player (0, 0, null);
+			if (extra != null)
+				extra ();
+		});
+		Host.Load ("Arena");
+		Host.Frame ();
+		return Player.Instance;
+	}
+
+	protected static T Spawn<T> (float x, float y, float aggroRange = 0f) where T : Enemy
+	{
+		T enemy = (T)Object.Instantiate (Levels.Enemy<T> (aggroRange));
+		enemy.transform.position = new Vector3 (x, y, 0);
+		return enemy;
+	}
+
 	// Puts the mouse over a world position.
 	protected static void Point (float x, float y)
 	{

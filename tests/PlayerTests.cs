@@ -1,0 +1,116 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : GameTest
+{
+	[Fact]
+	public void MovesWithTheKeysAndAimsAtTheMouseQuarter ()
+	{
+		Player player = Arena ();
+		Host.Frames (25, KeyCode.D);
+		Host.Frames (25, KeyCode.UpArrow);
+		Assert.Equal (2f, player.transform.position.x, 3);
+		Assert.Equal (2f, player.transform.position.y, 3);
+
+		Point (5, 2);
+		Host.Frame ();
+		Assert.Equal (Player.MouseDirectionState.kRight, player.mouseDirection);
+		Point (2, 5);
+		Host.Frame ();
+		Assert.Equal (Player.MouseDirectionState.kUp, player.mouseDirection);
+		Assert.Equal (1f, player.GetComponentInChildren<MeleeAttack> ().transform.up.y, 3);
+		Point (2, -1);
+		Host.Frame ();
+		Assert.Equal (Player.MouseDirectionState.kDown, player.mouseDirection);
+		Point (-1, 2);
+		Host.Frame ();
+		Assert.Equal (Player.MouseDirectionState.kNone, player.mouseDirection);
+		Assert.Equal (-1f, player.GetComponentInChildren<MeleeAttack> ().transform.up.x, 3);
+	}
+
+	[Fact]
+	public void ASwingHitsOncePerCooldown ()
+	{
+		CorruptedFile file = null;
+		Arena (() => file = Spawn<CorruptedFile> (1, 0));
+		Point (-5, 0);
+		Host.Frame ();
+		Host.Frames (20, KeyCode.Mouse0);
+		Assert.Equal (3, file.CurHitPoints);
+		Assert.Equal (-1f, file.transform.position.x, 3);
+		Assert.Single (Host.Objects, go => go.name == "Point(Clone)");
+
+		Host.Frames (10, KeyCode.Mouse0);
+		Assert.Equal (2, file.CurHitPoints);
+	}
+
+	[Fact]
+	public void AShotFliesDamagesAndWaitsForTheShootingRate ()
+	{
+		Trojan trojan = null;
+		Player player = Arena (() => trojan = Spawn<Trojan> (0, 3));
+		Point (0, 3);
+		Host.Frames (10, KeyCode.Mouse1);
+		Projectile shot = GameObject.Find ("ProjectilePlayer(Clone)").GetComponent<Projectile> ();
+		int damage = shot.Damage;
+		Assert.InRange (damage, 1, (int)player.maximumProjectileDamage);
+		Assert.Equal (1, Count ("[sound] fireSound"));
+
+		Host.Frames (20);
+		Assert.Equal (8 - damage, trojan.CurHitPoints);
+		Assert.True (GameObject.Find ("ProjectilePlayer(Clone)") == null);
+	}
+
+	static Projectile EnemyShot (float x, float y)
+	{
+		Projectile shot = ((GameObject)Object.Instantiate (Levels.Projectile ("ProjectileEnemy"))).GetComponent<Projectile> ();
+		shot.transform.position = new Vector3 (x, y, 0);
+		shot.SetForwardDirection (new Vector3 (-x, -y, 0));
+		shot.Damage = 2;
+		return shot;
+	}
+
+	[Fact]
+	public void AnEnemyShotHurtsUnlessTheShieldFacesIt ()
+	{
+		Player player = Arena ();
+		Health health = player.GetComponent<Health> ();
+		EnemyShot (3, 0);
+		Host.Frames (30);
+		Assert.Equal (8, health.CurHitPoints);
+		Assert.True (GameObject.Find ("ProjectileEnemy(Clone)") == null);
+
+		Point (5, 0);
+		EnemyShot (3, 0);
+		Host.Frames (30, KeyCode.LeftShift);
+		Assert.True (player.isBlocking);
+		Assert.Equal (8, health.CurHitPoints);
+		Assert.Equal (1, Count ("[sound] shieldHitSound"));
+	}
+
+	[Fact]
+	public void AQuestCompletesOnceWhenItsCountReachesTheTarget ()
+	{
+		KillEnemyQuest quest = null;
+		Player player = Arena (() => {
+			GameObject npc = Levels.Make ("Npc", 20, 20);
+			quest = npc.AddComponent<KillEnemyQuest> ();
+			quest.targetCount = 2;
+			npc.AddComponent<Npc3Functionality> ().objectivePrefab = Levels.Enemy<Trojan> (0f);
+		});
+		quest.Acquired ();
+		QuestTarget[] targets = Host.Objects.Select (go => go.GetComponent<QuestTarget> ()).Where (t => t != null).ToArray ();
+		Assert.Equal (2, targets.Length);
+
+		Object.Destroy (targets[0].gameObject);
+		Host.Frames (2);
+		Assert.False (quest.isCompleted);
+		Object.Destroy (targets[1].gameObject);
+		Host.Frames (5);
+		Assert.True (quest.isCompleted);
+		Assert.True (quest.TryToReturnQuest ());
+		Assert.Equal (1, player.questsCompleted);
+		Assert.Equal (1, Count ("[sound] questCompletedSound"));
+	}
+}
