@@ -87,9 +87,9 @@ public static class Levels
 	}
 
 	// A health bar as the player and the enemies carry it: a ProgressBar over a "HealthMeter" sprite.
-	public static ProgressBar Bar (Transform parent)
+	public static ProgressBar Bar (Transform parent, string name = "ProgressBar")
 	{
-		GameObject bar = Make ("ProgressBar", 0, 0.8f, parent);
+		GameObject bar = Make (name, 0, 0.8f, parent);
 		Make ("HealthMeter", 0, 0, bar.transform).AddComponent<SpriteRenderer> ().sprite = BlankSprite ();
 		ProgressBar progress = bar.AddComponent<ProgressBar> ();
 		progress.healthSkin = Blank;
@@ -292,9 +292,9 @@ public static class Levels
 		questTeleport.targetLocation = Make ("QuestTeleportTarget", 30, -10).transform;
 		questTeleport.requiredNumberOfQuests = 1;
 
-		GameObject firewall = Solid ("Firewall", -10, 3);
+		GameObject firewall = Solid ("Firewall", -6, 0);
 		firewall.AddComponent<Firewall> ();
-		ProgressBar firewallBar = Bar (firewall.transform);
+		ProgressBar firewallBar = Bar (firewall.transform, "FirewallBar");
 		firewallBar.enabled = false;
 		firewallBar.barDisplay = 5;
 

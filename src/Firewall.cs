@@ -23,9 +23,9 @@ public class Firewall : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D other)
 	{
-		// Instantiate appends "(Clone)", so this matches only spawned copies of an object named
-		// Projectile. The firewall needs a ProgressBar in its children.
-		if (other.name == "Projectile(Clone)") {
+		// Matches the player's shots, spawned copies of the "ProjectilePlayer" prefab. The firewall
+		// needs a ProgressBar in its children.
+		if (other.name == "ProjectilePlayer(Clone)") {
 			Destroy (other.gameObject);
 
 			//Decrease progress bar

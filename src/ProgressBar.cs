@@ -97,6 +97,7 @@ public class ProgressBar : MonoBehaviour
 	
 	public void Decrease()
 	{
+		barDisplay = Mathf.Max(barDisplay - 1, 0);
 	}
 	
 	void Start()
