@@ -166,7 +166,7 @@ public static class Levels
 		return g;
 	}
 
-	static GameObject Spawn (float x, float y, bool forPlayer)
+	public static GameObject Spawn (float x, float y, bool forPlayer)
 	{
 		GameObject go = Make ("SpawnLocation", x, y);
 		go.tag = "SpawnLocation";
