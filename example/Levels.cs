@@ -184,6 +184,20 @@ public static class Levels
 		return go;
 	}
 
+	// The pet's talk node, "Dialogue1", which the pet carries along.
+	public static BitPetDialogue PetDialogue (Transform hero)
+	{
+		GameObject node = Solid ("Dialogue1", -2, 0, 1.5f);
+		node.AddComponent<DialogueNodeBIT> ();
+		BitPetDialogue petTalk = node.AddComponent<BitPetDialogue> ();
+		petTalk.player = hero;
+		petTalk.talkLines = new[] { "Hi PLAYERNAME, I am BIT. I will follow you and bite what attacks you." };
+		GameObject petBox = TalkBox ("BitTalk", 1);
+		petTalk.talkTextGUI = petBox.GetComponent<GUIText> ();
+		petTalk.textures = petBox.GetComponents<GUITexture> ();
+		return petTalk;
+	}
+
 	static NpcDialogue Npc<T> (string name, float x, float y, int questId, int targets, string summary, Transform player) where T : NpcFunctionalityBase
 	{
 		GameObject go = Solid (name, x, y, 2f);
@@ -247,14 +261,7 @@ public static class Levels
 		Player player = Player (0, 0, bitPet);
 		Transform hero = player.transform;
 
-		GameObject node = Solid ("Dialogue1", -2, 0, 1.5f);
-		node.AddComponent<DialogueNodeBIT> ();
-		BitPetDialogue petTalk = node.AddComponent<BitPetDialogue> ();
-		petTalk.player = hero;
-		petTalk.talkLines = new[] { "Hi PLAYERNAME, I am BIT. I will follow you and bite what attacks you." };
-		GameObject petBox = TalkBox ("BitTalk", 1);
-		petTalk.talkTextGUI = petBox.GetComponent<GUIText> ();
-		petTalk.textures = petBox.GetComponents<GUITexture> ();
+		PetDialogue (hero);
 
 		Spawn (0, 0, true);
 		Spawn (30, 0, true);

@@ -15,12 +15,18 @@ public abstract class GameTest
 		Levels.Register ();
 	}
 
-	// A level with the helpers and a player at the origin, plus what the test adds; one frame run.
-	protected static Player Arena (System.Action extra = null)
+	// A level with the helpers, a player at the origin (and its pet), plus what the test adds; one
+	// frame run.
+	protected static Player Arena (System.Action extra = null, bool pet = false)
 	{
 		Host.Level ("Arena", () => {
 			Levels.Helpers ();
-			Levels.Player (0, 0, null);
+			GameObject bitPet = pet ? Levels.Solid ("BitPet", -2, 0) : null;
+			if (pet)
+				bitPet.AddComponent<BitPet> ();
+			Player player = Levels.Player (0, 0, bitPet);
+			if (pet)
+				Levels.PetDialogue (player.transform);
 			if (extra != null)
 				extra ();
 		});
