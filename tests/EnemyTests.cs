@@ -101,6 +101,14 @@ public class EnemyTests : GameTest
 	{
 		Host.Load ("Scene2");
 		Host.Frames (50);
+		CorruptedFile file = Spawn<CorruptedFile> (5, -3);
+		Host.Frame ();
+		file.CurHitPoints = 0;
+		Host.Frame ();
+		Assert.True (Logged ("[sound] explosionSound"));
+		Assert.True (GameObject.Find ("Explosion(Clone)") != null);
+		Assert.True (file == null);
+		Assert.DoesNotContain (file, Enemy.enemies);
 		Trojan boss = Find<Trojan> ("Trojan");
 		Assert.True (boss.isAggroed);
 		Assert.Equal (1, Count ("[sound] play boss music"));
@@ -110,7 +118,6 @@ public class EnemyTests : GameTest
 
 		boss.CurHitPoints = 0;
 		Host.Frame ();
-		Assert.True (Logged ("[sound] explosionSound"));
 		Assert.DoesNotContain (boss, Enemy.enemies);
 		Assert.True (boss == null);
 		Assert.True (Logged ("Current Level is: Win"));

@@ -35,12 +35,16 @@ public class PlayerTests : GameTest
 		CorruptedFile file = null;
 		Arena (() => file = Spawn<CorruptedFile> (1, 0));
 		Point (-5, 0);
-		Host.Frame ();
-		Host.Frames (20, KeyCode.Mouse0);
+		Host.Frames (30);
+		Host.Frames (7, KeyCode.Mouse0);
 		Assert.Equal (3, file.CurHitPoints);
 		Assert.Equal (-1f, file.transform.position.x, 3);
 		Assert.Single (Host.Objects, go => go.name == "Point(Clone)");
+		Assert.Equal (Color.red, file.GetComponent<SpriteRenderer> ().color);
+		Assert.Equal (0f, file.Speed);
 
+		Host.Frames (13, KeyCode.Mouse0);
+		Assert.Equal (3, file.CurHitPoints);
 		Host.Frames (10, KeyCode.Mouse0);
 		Assert.Equal (2, file.CurHitPoints);
 	}
@@ -59,6 +63,25 @@ public class PlayerTests : GameTest
 
 		Host.Frames (20);
 		Assert.Equal (8 - damage, trojan.CurHitPoints);
+		Assert.True (GameObject.Find ("ProjectilePlayer(Clone)") == null);
+	}
+
+	[Fact]
+	public void ShotsGoOffScreenOrPastTheirFallOffDistance ()
+	{
+		Player player = Arena ();
+		Point (0, -3);
+		Host.Frame (KeyCode.Mouse1);
+		Host.Frames (30);
+		Assert.True (GameObject.Find ("ProjectilePlayer(Clone)") != null);
+		Host.Frames (10);
+		Assert.True (GameObject.Find ("ProjectilePlayer(Clone)") == null);
+
+		player.projectile.GetComponent<Projectile> ().fallOffDistance = 1;
+		Host.Frame (KeyCode.Mouse1);
+		Host.Frames (5);
+		Assert.True (GameObject.Find ("ProjectilePlayer(Clone)") != null);
+		Host.Frames (5);
 		Assert.True (GameObject.Find ("ProjectilePlayer(Clone)") == null);
 	}
 
