@@ -286,9 +286,12 @@ public static class Levels
 		log.textures = logBox.GetComponents<GUITexture> ();
 
 		Solid ("Heart", 8, -6).AddComponent<Heart> ();
-		Pickup.PickupType[] types = (Pickup.PickupType[])Enum.GetValues (typeof(Pickup.PickupType));
-		for (int i = 0; i < types.Length; i++)
-			Solid ("Pickup" + types[i], -6 + 2 * i, -6).AddComponent<Pickup> ().pickupType = types[i];
+		float[] worth = { 1, 5, 0.1f, 2, 0.1f, 2 };
+		for (int i = 0; i < worth.Length; i++) {
+			Pickup pickup = Solid ("Pickup" + (Pickup.PickupType)i, -6 + 2 * i, -6).AddComponent<Pickup> ();
+			pickup.pickupType = (Pickup.PickupType)i;
+			pickup.affectedWorth = worth[i];
+		}
 		Solid ("Item", 10, -6).AddComponent<ItemScript> ();
 		GameObject score = Make ("ScoreManager", 12, -6);
 		score.AddComponent<SpriteRenderer> ();

@@ -61,11 +61,8 @@ namespace UnityEngine
 	{
 		Material ownMaterial;
 
-		public bool enabled = true;
-
 		public Material material {
 			get { return ownMaterial ?? (ownMaterial = new Material ()); }
-			set { ownMaterial = value; }
 		}
 
 		// The object's world box: 1x1 times its world scale.

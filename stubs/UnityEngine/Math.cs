@@ -164,7 +164,6 @@ namespace UnityEngine
 			extents = size / 2f;
 		}
 
-		public Vector3 size { get { return extents * 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
