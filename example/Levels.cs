@@ -1,6 +1,5 @@
 // Builds each level's objects in code, as Unity loads a scene: engine scene files are not
 // written. Missing art is a blank placeholder texture; the colour wheel is a few coloured blocks.
-using System;
 using System.Reflection;
 using UnityEngine;
 
