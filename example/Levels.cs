@@ -104,27 +104,28 @@ public static class Levels
 		});
 	}
 
-	// An enemy prefab with the defaults the editor gives it (its Reset) and a quest target.
+	// An enemy with the defaults that the editor's Reset gives a newly added one, and a health bar.
+	static T EnemyAt<T> (float x, float y) where T : Enemy
+	{
+		GameObject go = Solid (typeof(T).Name, x, y);
+		go.AddComponent<Animator> ();
+		T enemy = go.AddComponent<T> ();
+		typeof(T).GetMethod ("Reset", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (enemy, null);
+		Bar (go.transform);
+		return enemy;
+	}
+
+	// An enemy prefab that is also a quest target.
 	public static T Enemy<T> (float aggroRange) where T : Enemy
 	{
 		T enemy = null;
 		Host.Prefab (() => {
-			GameObject go = Solid (typeof(T).Name, 0, 0);
-			go.AddComponent<Animator> ();
-			enemy = go.AddComponent<T> ();
-			EditorReset (enemy);
+			enemy = EnemyAt<T> (0, 0);
 			enemy.AggroRange = aggroRange;
-			go.AddComponent<QuestTarget> ();
-			Bar (go.transform);
-			return go;
+			enemy.gameObject.AddComponent<QuestTarget> ();
+			return enemy.gameObject;
 		});
 		return enemy;
-	}
-
-	// The defaults that the editor's Reset gives a newly added enemy.
-	static void EditorReset (Enemy enemy)
-	{
-		enemy.GetType ().GetMethod ("Reset", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (enemy, null);
 	}
 
 	public static Player Player (float x, float y, GameObject bitPet)
@@ -325,11 +326,6 @@ public static class Levels
 		Helpers ();
 		Player (0, 0, null);
 		Spawn (0, 0, true);
-		GameObject go = Solid ("Trojan", 0, 6);
-		go.AddComponent<Animator> ();
-		Trojan boss = go.AddComponent<Trojan> ();
-		EditorReset (boss);
-		boss.IsBoss = true;
-		Bar (go.transform);
+		EnemyAt<Trojan> (0, 6).IsBoss = true;
 	}
 }
