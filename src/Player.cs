@@ -66,6 +66,13 @@ public class Player : MonoBehaviour {
 		}
 	}
 
+	// A switched-off player, as during a talk, neither swings nor blocks.
+	void OnDisable () {
+		attackState = AttackState.kNone;
+		canMeleeAttack = false;
+		isBlocking = false;
+	}
+
 	void Update () {
 		Vector3 move = new Vector3 (Input.GetAxis ("Horizontal"), Input.GetAxis ("Vertical"), 0);
 		transform.position += move.normalized * speed * Time.deltaTime;
@@ -81,7 +88,10 @@ public class Player : MonoBehaviour {
 		}
 
 		isBlocking = Input.GetKey (KeyCode.LeftShift);
-		isBeingAttacked = Enemy.enemies.Exists (enemy => enemy.isAggroed);
+		isBeingAttacked = false;
+		foreach (Enemy enemy in Enemy.enemies)
+			if (enemy.isAggroed)
+				isBeingAttacked = true;
 
 		foreach (Quest q in quests) {
 			KillEnemyQuest kill = q.quest as KillEnemyQuest;

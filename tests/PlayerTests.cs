@@ -50,6 +50,25 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void ASwingAsATalkStartsHitsOnceAndTheTalkClearsTheFlags ()
+	{
+		Host.Load ("MainGame");
+		Host.Frame ();
+		Player player = Player.Instance;
+		player.transform.position = new Vector3 (2.8f, 0, 0);
+		CorruptedFile file = Spawn<CorruptedFile> (3.8f, 0);
+		Point (-5, 0);
+		Host.Frame (KeyCode.LeftShift);
+		Host.Frame (KeyCode.E, KeyCode.Mouse0, KeyCode.LeftShift);
+		Host.Frames (20);
+		Assert.True (Find<NpcDialogue> ("Npc1").isTalking);
+		// At most the one swing: trigger order decides whether it lands before the talk starts.
+		Assert.InRange (file.CurHitPoints, 3, 4);
+		Assert.False (player.canMeleeAttack || player.isBlocking);
+		Assert.Equal (Player.AttackState.kNone, player.attackState);
+	}
+
+	[Fact]
 	public void AShotFliesDamagesAndWaitsForTheShootingRate ()
 	{
 		Trojan trojan = null;

@@ -222,7 +222,18 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
+		bool on = true;
+
+		// Switching a script off in the level sends it OnDisable.
+		public bool enabled {
+			get { return on; }
+			set {
+				bool was = on;
+				on = value;
+				if (was && !value && this is MonoBehaviour && gameObject.inWorld)
+					World.Send (this, "OnDisable");
+			}
+		}
 	}
 
 	public class MonoBehaviour : Behaviour
