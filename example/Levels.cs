@@ -208,7 +208,7 @@ public static class Levels
 		go.AddComponent<T> ();
 		NpcDialogue dialogue = go.AddComponent<NpcDialogue> ();
 		dialogue.player = player;
-		dialogue.talkLines = new[] { "Hello PLAYERNAME! My files are infected.", summary + " Will you help me?" };
+		dialogue.talkLines = new[] { "Hello PLAYERNAME! My files are infected. A virus slipped in through the network, and now my documents fall apart one by one.", summary + " Will you help me?" };
 		GameObject box = TalkBox (name + "Talk", 2);
 		dialogue.talkTextGUI = box.GetComponent<GUIText> ();
 		dialogue.textures = box.GetComponents<GUITexture> ();
@@ -293,12 +293,13 @@ public static class Levels
 			pickup.affectedWorth = worth[i];
 		}
 		Solid ("Item", 10, -6).AddComponent<ItemScript> ();
+		Solid ("Item", 10, -8).AddComponent<ItemScript> ();
 		GameObject score = Make ("ScoreManager", 12, -6);
 		score.AddComponent<SpriteRenderer> ();
 		player.scoreManager = score.AddComponent<ScoreManager> ();
 		Solid ("DeathArea", -10, -6).AddComponent<DeathArea> ();
 		Solid ("Teleport", 14, -6).AddComponent<TeleportScript> ().targetLocation = Make ("TeleportTarget", 30, -6).transform;
-		QuestTeleportScript questTeleport = Solid ("QuestTeleport", 16, -6).AddComponent<QuestTeleportScript> ();
+		QuestTeleportScript questTeleport = Solid ("QuestTeleport", 24, -6).AddComponent<QuestTeleportScript> ();
 		questTeleport.targetLocation = Make ("QuestTeleportTarget", 30, -10).transform;
 		questTeleport.requiredNumberOfQuests = 1;
 

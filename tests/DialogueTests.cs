@@ -27,7 +27,7 @@ public class DialogueTests : GameTest
 		Assert.True (npc.textures[0].enabled);
 		Assert.Equal ("Hel", text.text);
 		Click ();
-		Assert.Equal ("Hello Ada! My files are infected.", text.text);
+		Assert.Equal ("Hello Ada! My files are infected. A virus slipped in through the network, and now my documen" + System.Environment.NewLine + "ts fall apart one by one.", text.text);
 		Click ();
 		Click ();
 		Assert.StartsWith ("Delete 2 corrupted files.", text.text);
