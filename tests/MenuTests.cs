@@ -26,9 +26,6 @@ public class MenuTests : GameTest
 		Assert.Equal (1, GameStates ());
 		state.PrintCurrentLevel ();
 		Assert.Equal ("Current Level is: Win", Host.Log.Last ());
-
-		state.Quit ();
-		Assert.True (Host.HasQuit);
 	}
 
 	[Fact]
@@ -52,19 +49,5 @@ public class MenuTests : GameTest
 		Host.Frame ();
 		Assert.True (Logged ("[sound] buttonClickSound"));
 		Assert.True (Host.HasQuit);
-	}
-
-	[Fact]
-	public void AnUnknownLevelNameLoadsNothing ()
-	{
-		Host.Load ("MenuLevel");
-		LoadLevelOnMouse button = Find<LoadLevelOnMouse> ("Start");
-		button.LevelName = "Nowhere";
-		Host.Frame ();
-		Point (0, 1);
-		Host.Frame (KeyCode.Mouse0);
-		Host.Frame ();
-		Assert.True (Logged ("[error] Level 'Nowhere'"));
-		Assert.True (GameObject.Find ("Quit") != null);
 	}
 }

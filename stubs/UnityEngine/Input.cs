@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static bool GetKeyUp (KeyCode key) { return !held.Contains (key) && before.Contains (key); }
 
 		public static bool GetButton (string buttonName) { return GetKey (Button (buttonName)); }
-		public static bool GetButtonDown (string buttonName) { return GetKeyDown (Button (buttonName)); }
 		public static bool GetButtonUp (string buttonName) { return GetKeyUp (Button (buttonName)); }
 
 		static KeyCode Button (string buttonName)

@@ -14,7 +14,6 @@ namespace UnityEngine
 		}
 
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
@@ -34,10 +33,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public Vector3 (float x, float y) : this (x, y, 0)
-		{
 		}
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }

@@ -90,10 +90,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject () : this ("New Game Object")
-		{
-		}
-
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -101,7 +97,6 @@ namespace UnityEngine
 			World.Register (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D> (); } }
@@ -187,26 +182,15 @@ namespace UnityEngine
 			set { gameObject.name = value; }
 		}
 
-		public string tag {
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody2D rigidbody2D { get { return gameObject.rigidbody2D; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public GUIText guiText { get { return gameObject.guiText; } }
-		public Collider2D collider2D { get { return gameObject.collider2D; } }
 
 		public T GetComponent<T> () where T : Component
 		{
 			return gameObject.GetComponent<T> ();
-		}
-
-		public Component GetComponent (Type type)
-		{
-			return gameObject.GetComponent (type);
 		}
 
 		public T GetComponentInChildren<T> () where T : Component
