@@ -319,7 +319,7 @@ public static class Levels
 		GameObject look = Make ("MouseLook", 3, -3);
 		look.AddComponent<Rigidbody> ();
 		look.AddComponent<MouseLook> ();
-		Solid ("Gateway", 20, 7, 2f).AddComponent<Gateway> ();
+		Solid ("Gateway", 20, 7, 2f).AddComponent<Gateway> ().LevelName = "Beat1";
 	}
 
 	static void Scene2 ()

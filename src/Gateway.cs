@@ -23,9 +23,9 @@ public class Gateway : MonoBehaviour
 		if (other.gameObject.name == "Player") {
 			float transitionTimer = Time.timeSinceLevelLoad+5;
 			// The level is recorded in the shared game state before the scene is loaded.
-			FirstGameManager.TheGameState.SetCurrentLevel ("Beat1"); 
+			FirstGameManager.TheGameState.SetCurrentLevel (LevelName); 
 			FirstGameManager.TheGameState.PrintCurrentLevel ();
-			Application.LoadLevel ("Beat1");          
+			Application.LoadLevel (LevelName);          
 		}
 	}
 }

@@ -67,8 +67,8 @@ public class Pickup : MonoBehaviour
 			}
 			else if(pickupType == PickupType.kMeleeDamageIncrease)
 			{
-				// Sets damage to affectedWorth capped at 3 rather than adding to it.
-				Player.Instance.GetComponentInChildren<MeleeAttack>().damage = (int)Mathf.Min(affectedWorth, kMaximumMeleeDamage);
+				// Adds affectedWorth, capped at 3.
+				Player.Instance.GetComponentInChildren<MeleeAttack>().damage = (int)Mathf.Min(Player.Instance.GetComponentInChildren<MeleeAttack>().damage + affectedWorth, kMaximumMeleeDamage);
 			}
 			else if(pickupType == PickupType.kRangedCooldownDecrease)
 			{

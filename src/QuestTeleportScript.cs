@@ -4,6 +4,9 @@ public class QuestTeleportScript : MonoBehaviour
 {
 	public Transform targetLocation;
 	public int requiredNumberOfQuests;
+	// A release of E, read in Update, waits here for the next physics step's trigger callbacks.
+	private bool releasedE = false;
+	private bool releasedEThisStep = false;
 	
 	// Use this for initialization
 	void Start () 
@@ -14,12 +17,20 @@ public class QuestTeleportScript : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
+		if (Input.GetKeyUp(KeyCode.E))
+			releasedE = true;
+	}
+
+	void FixedUpdate ()
+	{
+		releasedEThisStep = releasedE;
+		releasedE = false;
 	}
 	
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		//If I have quest
-		if (Input.GetKeyUp(KeyCode.E) && Player.Instance.questsCompleted >= requiredNumberOfQuests)
+		if (other.name == "Player" && releasedEThisStep && Player.Instance.questsCompleted >= requiredNumberOfQuests)
 		{
 			Debug.Log("E is down");
 			//If I'm not being attacked
@@ -39,7 +50,7 @@ public class QuestTeleportScript : MonoBehaviour
 	void OnTriggerStay2D(Collider2D other)
 	{
 		//If I have quest
-		if (Input.GetKeyUp(KeyCode.E) && Player.Instance.questsCompleted >= requiredNumberOfQuests)
+		if (other.name == "Player" && releasedEThisStep && Player.Instance.questsCompleted >= requiredNumberOfQuests)
 		{
 			Debug.Log("E is down");
 			//If I'm not being attacked

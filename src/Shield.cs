@@ -29,7 +29,6 @@ public class Shield : MonoBehaviour {
         // Z is zeroed so the direction stays in the screen plane.
         otherPosition.z = 0;
         
-        playerPosition.y = Screen.height - playerPosition.y;
         playerPosition.z = 0;
         
         Vector3 enemyDirection= otherPosition - playerPosition;

@@ -63,7 +63,7 @@ public class HealthTests : GameTest
 	[Fact]
 	public void PickupsRaiseTheirStatsAndItemsAreCountedAndShown ()
 	{
-		Player player = PickAll (4, 1, 10, 0.2f, 2, 0.2f, 5);
+		Player player = PickAll (4, 1, 10, 0.2f, 1, 0.2f, 5);
 		Health health = player.GetComponent<Health> ();
 		Assert.Equal (20, health.TotalHitPoints);
 		Assert.Equal (10, health.CurHitPoints);

@@ -25,7 +25,7 @@ public class WorldTests : GameTest
 	{
 		Host.Frame ();
 		Host.Frame (KeyCode.E);
-		Host.Frame ();
+		Host.Frames (2);
 	}
 
 	[Fact]
@@ -42,6 +42,12 @@ public class WorldTests : GameTest
 		Assert.Equal (new Vector3 (20, 0, 0), player.transform.position);
 		Assert.True (Logged ("[sound] locationChangeSound"));
 
+		// Something else on the pad does not take the player along from where it stands.
+		Spawn<Trojan> (3, 0);
+		player.transform.position = new Vector3 (8, 0, 0);
+		PressE ();
+		Assert.Equal (new Vector3 (8, 0, 0), player.transform.position);
+
 		Trojan attacker = Spawn<Trojan> (60, 60, 1000f);
 		player.transform.position = new Vector3 (3, 0, 0);
 		PressE ();
@@ -57,18 +63,24 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void TheGatewayLeadsToBeat1WhichMovesOnAfterFiveSeconds ()
+	public void AGatewayLeadsToItsLevelAndBeat1MovesOnAfterFiveSeconds ()
 	{
 		Player player = Arena (() => Levels.Solid ("Gateway", 0, 0, 2f).AddComponent<Gateway> ());
 		player.transform.position = new Vector3 (19.5f, 7, 0);
 		Host.Frame ();
+		Assert.Equal ("[level] Scene2", Host.Log[Host.Log.Count - 1]);
+
+		Host.Load ("MainGame");
+		Host.Frame ();
+		Player.Instance.transform.position = new Vector3 (19.5f, 7, 0);
+		Host.Frame ();
 		Assert.True (Logged ("Current Level is: Beat1"));
 		Assert.Equal ("[level] Beat1", Host.Log[Host.Log.Count - 1]);
 		Host.Frames (245);
-		Assert.False (Logged ("[level] Scene2"));
+		Assert.Equal (1, Count ("[level] Scene2"));
 		Host.Frames (10);
-		Assert.True (Logged ("Current Level is: Scene2"));
-		Assert.True (Logged ("[level] Scene2"));
+		Assert.Equal (2, Count ("Current Level is: Scene2"));
+		Assert.Equal (2, Count ("[level] Scene2"));
 	}
 
 	[Fact]
