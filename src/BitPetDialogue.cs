@@ -71,6 +71,7 @@ public class BitPetDialogue : MonoBehaviour {
 			thePlayer = player.GetComponent<Player> ();
 			// Disabling the Player component stops movement until ExitDialogue enables it again.
 			thePlayer.enabled = false;
+			StopAllCoroutines ();
 			StartCoroutine (StartScrolling ());
 			playerTalking = true;
 		}
@@ -159,6 +160,7 @@ public class BitPetDialogue : MonoBehaviour {
 				{
 					Debug.Log("Line change");
 					currentLine++;
+					StopAllCoroutines();
 					StartCoroutine(StartScrolling());
 				}
 				// At end of talk, so exit dialogue

@@ -35,9 +35,7 @@ public class Bounce : MonoBehaviour {
 			}
 			else
 			{
-				// Counts down by fixedDeltaTime inside Update, so the real cooldown follows the
-				// frame rate instead of one second.
-				jumpCooldown -= Time.fixedDeltaTime;
+				jumpCooldown -= Time.deltaTime;
 			}
 			if(transform.position.y <= groundPosition.y)
 			{

@@ -246,9 +246,7 @@ public abstract class Enemy : MonoBehaviour {
 					else
 						rend.color = flashColor;
 				}
-				// Adds deltaTime but then waits intervalTime, so the flash lasts more steps than
-				// time/intervalTime.
-				elapsedTime += Time.deltaTime;
+				elapsedTime += intervalTime;
 				index++;
 				yield return new WaitForSeconds(intervalTime);
 			}

@@ -152,7 +152,7 @@ public abstract class EnemyMeleeChaser : Enemy
     }
 
     //contact stays with player character
-    void OnTriggerStay2D(Collider2D other)
+    protected override void OnTriggerStay2D(Collider2D other)
     {
         collided = true;
         if (other.gameObject.name == "Player")
@@ -171,6 +171,8 @@ public abstract class EnemyMeleeChaser : Enemy
         {
             CollideWithEnemy(ref other);
         }
+
+        base.OnTriggerStay2D(other);
     }
 
     /// <summary>

@@ -28,8 +28,6 @@ public class Flash : MonoBehaviour {
 				isBlinking = false;
 			}
 		}		
-		// The timer counts down by the fixed timestep on every frame. With a 0.02 timestep at 60
-		// fps, a blinkRate of 1 lasts 50 frames, about 0.83 seconds.
-		cooldown-=Time.fixedDeltaTime;
+		cooldown-=Time.deltaTime;
 	}
 }

@@ -71,6 +71,7 @@ public class NpcDialogue : MonoBehaviour {
 				currentLine = 0;
 				thePlayer = player.GetComponent<Player>();
 				thePlayer.enabled = false;//disable the player controller
+				StopAllCoroutines();
 				StartCoroutine(StartScrolling());//start the coroutine StartScrolling
 				// Static flag shared by all NPCs so other scripts can tell any dialogue is open.
 				playerTalking = true;
@@ -153,6 +154,7 @@ public class NpcDialogue : MonoBehaviour {
 				{
 					Debug.Log ("Line change");
 					currentLine++;//incriment to the next line
+					StopAllCoroutines();
 					StartCoroutine(StartScrolling());//start the coroutine for the next line
 				}
 				else//if there are no more lines

@@ -163,6 +163,7 @@ public class QuestLog : MonoBehaviour {
 			// dialogue opens.
 			talkLines[0] = fullQuestList;
 
+			StopAllCoroutines();
 			StartCoroutine(StartScrolling());
 			playerTalking = true;
 		} 
@@ -197,6 +198,7 @@ public class QuestLog : MonoBehaviour {
 				{
 					Debug.Log("Line change");
 					currentLine += 1;
+					StopAllCoroutines();
 					StartCoroutine(StartScrolling());
 				}
 				else
