@@ -42,7 +42,7 @@ public class BitPet : MonoBehaviour {
 			}
 
 
-			Vector3 heroTransform;
+			Vector3 targetPosition;
 			if(!attacking){
 				// Speed is chosen by distance bands: beyond 2x CHASE_DISTANCE (9) it runs at 0.17,
 				// beyond 4.5 at 0.085, from 1.5 on at 0.02, and closer than that it stops.
@@ -58,17 +58,17 @@ public class BitPet : MonoBehaviour {
 
 				
 				// Aims half a unit above the hero, with z fixed at 0 for the 2D plane.
-				heroTransform = new Vector3(hero.transform.position.x,hero.transform.position.y+.5f,0);
+				targetPosition = new Vector3(hero.transform.position.x,hero.transform.position.y+.5f,0);
 			}else{
 				// A dash runs at three times chase speed (0.255 per frame) toward the enemy
 				// position captured on contact.
 				speed = CHASE_SPEED*3;
-				heroTransform = new Vector3(near.x,near.y,0);
+				targetPosition = new Vector3(near.x,near.y,0);
 				dialogue.finish();
 			}
 			// speed is a distance per frame, not scaled by deltaTime, so the pace depends on frame
 			// rate.
-			this.transform.position = Vector3.MoveTowards (this.transform.position, heroTransform, speed);
+			this.transform.position = Vector3.MoveTowards (this.transform.position, targetPosition, speed);
 		}
 
 	}

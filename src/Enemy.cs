@@ -252,8 +252,8 @@ public abstract class Enemy : MonoBehaviour {
 			}
 			
 			//reset original color
-			SpriteRenderer blargh = this.GetComponent<SpriteRenderer>();
-			if (blargh != null)
+			SpriteRenderer spriteRenderer = this.GetComponent<SpriteRenderer>();
+			if (spriteRenderer != null)
 			{
 				this.GetComponent<SpriteRenderer>().color = originalColor;
 			}

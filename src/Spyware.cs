@@ -125,11 +125,11 @@ public class Spyware : Enemy {
         {
             if(DistToHero() <= AttackRange)
             {
-                GameObject puke = Instantiate(Projectile) as GameObject;
+                GameObject projectile = Instantiate(Projectile) as GameObject;
                 SoundEffectsHelper.Instance.MakeEnemyFireSound();
-                puke.transform.position = Transform.position;
-                puke.transform.up = Enemy.PlayerTransform.position - Transform.position;
-                puke.GetComponent<Projectile>().Damage = AttackDamage;
+                projectile.transform.position = Transform.position;
+                projectile.transform.up = Enemy.PlayerTransform.position - Transform.position;
+                projectile.GetComponent<Projectile>().Damage = AttackDamage;
             }
             CurAttackCD = Time.realtimeSinceStartup;
             curState = SpywareState.Preparing;
@@ -161,8 +161,8 @@ public class Spyware : Enemy {
     
 	private void UpdateInFleeing()
 	{
-		Vector3 dirToEnemy = Transform.position - Enemy.PlayerTransform.position;
-		Vector3 velocity = dirToEnemy.normalized * Speed; 
+		Vector3 dirFromHero = Transform.position - Enemy.PlayerTransform.position;
+		Vector3 velocity = dirFromHero.normalized * Speed; 
 		Transform.Translate (velocity* Time.deltaTime, Space.World);
 		AnimateMovement (velocity);
 

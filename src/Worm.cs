@@ -119,8 +119,8 @@ public class Worm : Enemy
     {
         // The direction points away from the hero, so the worm retreats while it waits for the
         // cooldown.
-        Vector3 dirToHero = Transform.position - Enemy.PlayerTransform.position;
-        Vector3 velocity = dirToHero.normalized * Speed;
+        Vector3 dirFromHero = Transform.position - Enemy.PlayerTransform.position;
+        Vector3 velocity = dirFromHero.normalized * Speed;
         Transform.Translate(velocity * Time.deltaTime, Space.World);
         AnimateMovement(velocity);
 
