@@ -18,8 +18,8 @@ public class ColorPicker : MonoBehaviour {
 			// Get mouse position and convert to color in color wheel
 			Vector2 touchPosition = Event.current.mousePosition;
 			// Click position relative to the panel, in panel pixels.
-			float newX = (float)(touchPosition.x - colorPanelRect.x);
-			float newY = (float)(touchPosition.y - colorPanelRect.y);
+			float newX = touchPosition.x - colorPanelRect.x;
+			float newY = touchPosition.y - colorPanelRect.y;
 			int setX = (int)(newX * ((float)colorPicker.width / colorPanelRect.width));
 			// GUI y grows downward but texture y grows upward, so y is flipped. With a 200-pixel
 			// panel and a 100-pixel texture, a click at newY 50 reads row 75.

@@ -21,7 +21,6 @@ public class Gateway : MonoBehaviour
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if (other.gameObject.name == "Player") {
-			float transitionTimer = Time.timeSinceLevelLoad+5;
 			// The level is recorded in the shared game state before the scene is loaded.
 			FirstGameManager.TheGameState.SetCurrentLevel (LevelName); 
 			FirstGameManager.TheGameState.PrintCurrentLevel ();
