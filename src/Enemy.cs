@@ -263,9 +263,9 @@ public abstract class Enemy : MonoBehaviour {
 
 	public void SetToStun()
 	{
-		// A stun can start only after more than StunnedTimer has passed since the last stun began
-		// or ended.
-		if (Time.realtimeSinceStartup - CurStunnedTimer > StunnedTimer)
+		// A stun can start only when none is running and more than StunnedTimer has passed since
+		// the last stun began or ended.
+		if (!isStunned && Time.realtimeSinceStartup - CurStunnedTimer > StunnedTimer)
 		{
 			CurStunnedTimer = Time.realtimeSinceStartup;
 			isStunned = true;

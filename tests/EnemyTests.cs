@@ -155,5 +155,14 @@ public class EnemyTests : GameTest
 			stunned = trojan.Speed == 0;
 		}
 		Assert.True (stunned);
+
+		// With the pet parked on it, the stun still runs out and the chaser moves again.
+		bool moving = false;
+		for (int i = 0; i < 50 && !moving; i++) {
+			pet.transform.position = trojan.transform.position;
+			Host.Frame ();
+			moving = trojan.Speed > 0;
+		}
+		Assert.True (moving);
 	}
 }
